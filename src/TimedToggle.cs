@@ -8,7 +8,7 @@ public class TimedToggle : MonoBehaviour
 	
 	public float waitTime;
 
-	IEnumerator Start()
+	IEnumerator WaitAndToggle()
 	{
 		yield return new WaitForSeconds(waitTime);
 		
@@ -22,7 +22,7 @@ public class TimedToggle : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        StartCoroutine(Start());
+        StartCoroutine(WaitAndToggle());
     }
 
 	void OnActivate()

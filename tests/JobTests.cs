@@ -68,6 +68,11 @@ public class JobTests
 		Named("Splash").SetActive(true);
 		Assert.StartsWith("scene 0: Splash Menu", Steps(""));
 		Assert.StartsWith("scene 0: Menu VRButton", Steps(""));
+		Program.Start();
+		Program.Find<TimedToggle>().toDisable = new GameObject[0];
+		Steps("", "");
+		Named("Menu").SetActive(false);
+		Assert.DoesNotContain("Menu", Steps(""));
 	}
 
 	[Fact]
