@@ -13,7 +13,7 @@ public class TimedToggle : MonoBehaviour
 		yield return new WaitForSeconds(waitTime);
 		
 		// Activation runs before disabling, so an object in both arrays ends up inactive.
-		OnActivate();
+		ActivateObjects();
 		DisableObjects();
 	}
 
@@ -25,7 +25,7 @@ public class TimedToggle : MonoBehaviour
         StartCoroutine(WaitAndToggle());
     }
 
-	void OnActivate()
+	void ActivateObjects()
 	{
 		if(toActivate.Length == 0)
 		{
