@@ -14,9 +14,7 @@ public class InternetRequiredMessageSender : MonoBehaviour
 	/// </summary>
 	public void CheckForInternet()
 	{
-		bool connection = InternetStatusController.CheckForInternetConnection();
-
-		if(connection)
+		if(InternetStatusController.CheckForInternetConnection())
 		{
 			
 			internetAvailableTarget.SendMessage(internetAvailableMessage, SendMessageOptions.DontRequireReceiver);
