@@ -9,7 +9,7 @@ using UnityEngine;
 using Xunit;
 
 // One class: the engine's state is static, so its tests run one at a time.
-public class JobTests
+public class AppTests
 {
 	static string Steps(params string[] lines) => Array.ConvertAll(lines, Program.Step).Last();
 
